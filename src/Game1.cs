@@ -885,7 +885,7 @@ namespace NukeWar84
                     if (showScreen == 40 && cursorLocation == 1)
                         cursorLocation = 0;
                     if (showScreen == 50 && cursorLocation == 2)
-                        cursorLocation = 2;
+                        cursorLocation = 1;
                 }
                 if (playerAction == 5)
                 {

@@ -85,6 +85,18 @@ namespace NukeWar84
             FramesUntil(() => Phase == 1);
         }
 
+        /// <summary>Moves a map cursor to the square with the D-pad: rows down, then along the row.</summary>
+        public void MoveTo(int square)
+        {
+            int from = Get<int>("cursorLocation");
+            for (int row = from / 8; row != square / 8; row = (row + 1) % 8)
+                Tap(Down);
+            for (int column = from % 8; column < square % 8; column++)
+                Tap(Right);
+            for (int column = from % 8; column > square % 8; column--)
+                Tap(Left);
+        }
+
         public void Dispose()
         {
             for (int pad = Pads.Length - 1; pad >= 0; pad--)

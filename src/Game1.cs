@@ -232,10 +232,10 @@ namespace NukeWar84
         int chooseFightersNum = 0;
         int subsLaunched = 0;
         int ABMsOnline = 0;
-        int[] playerMissileTargets = { -1, -1, -1, -1, -1, -1, -1, -1 }; //states battery missiles available for launch and used for opponent to see where missiles came from
+        int[] playerMissileTargets = { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 }; //states battery missiles available for launch and used for opponent to see where missiles came from
         int[] playerBombersFlying = { 0, 0, 0, 0, 0 };
         int[] playerSubsTravel = { 0, 0, 0, 0, 0, 0 };
-        int[] enemyMissileTargets = { -1, -1, -1, -1, -1, -1, -1, -1 }; //states battery missiles available for launch and used for player to see where missiles came from
+        int[] enemyMissileTargets = { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 }; //states battery missiles available for launch and used for player to see where missiles came from
         int[] enemyBombersFlying = { 0, 0, 0, 0, 0 };
         int[] enemySubsTravel = { 0, 0, 0, 0, 0, 0 };
         int enemyMissilesLaunched = 0;
@@ -2057,7 +2057,7 @@ namespace NukeWar84
                             dice1 = generator.Next(4);
                             enemyMissilesLaunched = dice1 + 2;
                         }
-                        if (enemyActualMapObjects[dice1] == 3) //planes
+                        else if (enemyActualMapObjects[dice1] == 3) //planes
                         {
                             gamePhase = 40;
                             if (missilesAirborne < 1)
@@ -2072,7 +2072,7 @@ namespace NukeWar84
                             dice2++;
                             enemyBombersFlying[dice2] = enemyBombersFlying[dice2] + dice1;
                         }
-                        if (enemyActualMapObjects[dice1] == 4) //submarines
+                        else if (enemyActualMapObjects[dice1] == 4) //submarines
                         {
                             gamePhase = 40;
                             if (missilesAirborne < 1)
@@ -2084,7 +2084,7 @@ namespace NukeWar84
                             dice2 = dice2 + 2;
                             enemySubsTravel[dice2] = enemySubsTravel[dice2] + dice1;
                         }
-                        if (enemyActualMapObjects[dice1] == 5) //ABMs
+                        else if (enemyActualMapObjects[dice1] == 5) //ABMs
                         {
                             gamePhase = 40;
                             if (missilesAirborne < 1)
@@ -2878,6 +2878,7 @@ namespace NukeWar84
                     {
                         gamePhase = 91;
                         missilesAirborne = enemySubsTravel[0];
+                        enemyMissilesLaunched = missilesAirborne;
                         missilesIntercepted = 0;
                         dice1 = 0;
                         cursorField = 0;
@@ -2933,8 +2934,8 @@ namespace NukeWar84
                     impatienceTimer++;
                     if (dice2 < 0)
                         dice2 = 0;
-                    if (dice2 > 6)
-                        dice2 = 6;
+                    if (dice2 > 14)
+                        dice2 = 14;
 
                     //---missile targeting species---
                     if (USSRseesUSA)

@@ -116,10 +116,12 @@ namespace NukeWar84
 
         /// <summary>
         /// Runs a game loop (Game.Run or Program's Main) on this thread while the script drives it
-        /// from another; a failing script exits the game, and its failure is thrown here.
+        /// from another and ends it; a failing script, or a game that does not end, is exited and
+        /// the failure thrown here.
         /// </summary>
         public static void RunWithScript(Action run, Action script)
         {
+            bool finished = false;
             // Earlier Games in this process left their GL contexts in MonoGame's queue; Run's loop
             // would delete them through an SDL that has quit since. One game a process never has this.
             ((System.Collections.IList)typeof(Microsoft.Xna.Framework.Graphics.GraphicsDevice)
@@ -130,6 +132,7 @@ namespace NukeWar84
                 try
                 {
                     script();
+                    WaitFor(() => finished);
                 }
                 catch (Exception e)
                 {
@@ -139,6 +142,7 @@ namespace NukeWar84
             });
             driver.Start();
             run();
+            finished = true;
             driver.Join();
             if (failure != null)
                 throw failure;

@@ -3,7 +3,6 @@
 // answers as an unpaid machine does: the game is in trial mode, the Guide is hidden and
 // nobody is signed in. No purchase takes place. Only a test changes these answers,
 // through the internal setters.
-using System;
 using System.Collections.Generic;
 
 namespace Microsoft.Xna.Framework.GamerServices

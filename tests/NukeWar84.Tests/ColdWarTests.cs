@@ -8,11 +8,6 @@ namespace NukeWar84
     /// <summary>The cold war: showScreen 100 from gamePhase 1 up to the hot war (20).</summary>
     public class ColdWarTests
     {
-        static int Count(int[] map, Func<int, bool> which)
-        {
-            return map.Count(which);
-        }
-
         static bool Base(int square)
         {
             return square > 1 && square < 6;
@@ -46,13 +41,13 @@ namespace NukeWar84
                 driver.MoveTo(second);
                 driver.Tap(A);
                 Assert.Equal(3, player[second]);
-                Assert.Equal(1, Count(driver.Get<int[]>("enemyVisableMap"), seen => seen == 1));
+                Assert.Equal(1, driver.Get<int[]>("enemyVisableMap").Count(seen => seen == 1));
                 Assert.InRange(driver.Phase, 11, 13);
 
                 driver.FramesUntil(() => driver.Phase == 1);
                 Assert.Equal(year + 1, driver.Get<int>("currentYear"));
                 Assert.Equal(1, driver.Get<int>("turnsCompleted"));
-                Assert.InRange(Count(driver.Get<int[]>("enemyMapObjects"), Base), 1, 2);
+                Assert.InRange(driver.Get<int[]>("enemyMapObjects").Count(Base), 1, 2);
             }
         }
 
@@ -210,15 +205,15 @@ namespace NukeWar84
                     for (int turn = 0; turn < 10; turn++)
                     {
                         int action = 1 + turn % 2;
-                        int bases = Count(enemy, Base);
-                        int revealed = Count(seen, square => square == 1);
+                        int bases = enemy.Count(Base);
+                        int revealed = seen.Count(square => square == 1);
                         driver.Set("enemyAction", action);
                         driver.Set("pauseTimer", 0);
                         driver.Set("gamePhase", 10);
                         driver.FramesUntil(() => driver.Phase == 13);
                         // builds two and looks at one square, or spies on two new squares and builds one
-                        Assert.Equal(bases + 3 - action, Count(enemy, Base));
-                        Assert.InRange(Count(seen, square => square == 1) - revealed, action - 1, action);
+                        Assert.Equal(bases + 3 - action, enemy.Count(Base));
+                        Assert.InRange(seen.Count(square => square == 1) - revealed, 2 * action - 2, action);
                     }
                     Assert.Equal(year < 65 ? 2 : 4, enemy.Where(Base).Distinct().Count());
                 }

@@ -141,9 +141,15 @@ namespace NukeWar84
                 }
             });
             driver.Start();
-            run();
-            finished = true;
-            driver.Join();
+            try
+            {
+                run();
+            }
+            finally
+            {
+                finished = true;
+                driver.Join();
+            }
             if (failure != null)
                 throw failure;
         }

@@ -54,6 +54,18 @@ namespace NukeWar84
             }
         }
 
+        /// <summary>Runs the turn end (100) until what is in flight arrives; returns how many it took.</summary>
+        static int TurnEndsUntilArrival(GameDriver driver, int[] inFlight)
+        {
+            int turns = 0;
+            for (; inFlight[0] == 0; turns++)
+            {
+                driver.Set("gamePhase", 100);
+                driver.Frames();
+            }
+            return turns;
+        }
+
         [Fact]
         public void MissileBaseFiresAtChosenTargetsPastTheUSSRsABMs()
         {
@@ -108,12 +120,7 @@ namespace NukeWar84
                 Assert.Equal(planes - 1, bombers.Sum());
                 Assert.Equal(0, bombers[0]);
 
-                int turns = 0;
-                for (; bombers[0] == 0; turns++)
-                {
-                    driver.Set("gamePhase", 100);
-                    driver.Frames();
-                }
+                int turns = TurnEndsUntilArrival(driver, bombers);
                 Assert.InRange(turns, 1, 3);
                 int[] enemy = driver.Get<int[]>("enemyMapObjects");
                 int[] struck = Enumerable.Range(0, 64).Where(square => enemy[square] > 0).Take(planes - 1).ToArray();
@@ -174,12 +181,7 @@ namespace NukeWar84
                 Assert.Equal(subs, travel.Skip(2).Take(3).Sum());
                 driver.FramesUntil(() => driver.Phase == 30);
 
-                int turns = 0;
-                for (; travel[0] == 0; turns++)
-                {
-                    driver.Set("gamePhase", 100);
-                    driver.Frames();
-                }
+                int turns = TurnEndsUntilArrival(driver, travel);
                 Assert.InRange(turns, 2, 4);
                 driver.Set("enemyABMsActive", 2);
                 driver.Set("gamePhase", 80);

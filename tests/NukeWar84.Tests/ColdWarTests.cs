@@ -278,7 +278,7 @@ namespace NukeWar84
                     int[] nuked = Enumerable.Range(0, 64).Where(square => map[square] == 6).ToArray();
                     Assert.Equal(phase == 201 ? 2 : 1, nuked.Length);
                     Assert.All(nuked, square => Assert.Equal(1, seen[square]));
-                    Assert.True(Math.Abs(nuked[0] / 8 - nuked[^1] / 8) < 2 && Math.Abs(nuked[0] % 8 - nuked[^1] % 8) < 2);
+                    Assert.True(GameDriver.Near(nuked[0], nuked[^1]));
                     driver.Frames(215);
                     Assert.Equal(phase, driver.Phase);
                 }
@@ -296,8 +296,7 @@ namespace NukeWar84
                 {
                     int[] offsets = driver.Get<int[]>("missZone" + zones[square]);
                     var hit = offsets.Select(offset => square + offset).OrderBy(target => target);
-                    var neighbours = Enumerable.Range(0, 64).Where(target => target != square &&
-                        Math.Abs(target / 8 - square / 8) < 2 && Math.Abs(target % 8 - square % 8) < 2);
+                    var neighbours = Enumerable.Range(0, 64).Where(target => target != square && GameDriver.Near(target, square));
                     Assert.Equal(neighbours, hit);
                 }
             }

@@ -85,6 +85,12 @@ namespace NukeWar84
             FramesUntil(() => Phase == 1);
         }
 
+        /// <summary>True for a square and its eight neighbours on the 8 by 8 map.</summary>
+        public static bool Near(int square, int other)
+        {
+            return Math.Abs(square / 8 - other / 8) < 2 && Math.Abs(square % 8 - other % 8) < 2;
+        }
+
         /// <summary>Moves a map cursor to the square with the D-pad: rows down, then along the row.</summary>
         public void MoveTo(int square)
         {

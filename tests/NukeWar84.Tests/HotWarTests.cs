@@ -34,14 +34,9 @@ namespace NukeWar84
             return driver;
         }
 
-        static bool Near(int square, int target)
-        {
-            return Math.Abs(square / 8 - target / 8) < 2 && Math.Abs(square % 8 - target % 8) < 2;
-        }
-
         static int NukedNear(int[] map, int target)
         {
-            return Enumerable.Range(0, 64).Count(square => map[square] == 6 && Near(square, target));
+            return Enumerable.Range(0, 64).Count(square => map[square] == 6 && GameDriver.Near(square, target));
         }
 
         /// <summary>Chooses the targets on the USSR's map with the cursor and A.</summary>
@@ -305,7 +300,7 @@ namespace NukeWar84
                 Assert.All(targets, target => Assert.InRange(target, 0, 31));
                 int[] nuked = Enumerable.Range(0, 64).Where(square => player[square] == 6).ToArray();
                 Assert.InRange(nuked.Length, 1, 5);
-                Assert.All(nuked, square => Assert.Contains(targets, target => Near(square, target)));
+                Assert.All(nuked, square => Assert.Contains(targets, target => GameDriver.Near(square, target)));
                 Assert.All(nuked, square => Assert.Equal(1, seen[square]));
             }
         }

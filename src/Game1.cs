@@ -3263,7 +3263,7 @@ namespace NukeWar84
                 if (playerAction != 0)
                     playerAction = 0;
             }
-            if (gamePhase == 114)//---peace declined---
+            if (gamePhase == 114 && showScreen == 100)//---peace declined---
             {
                 pauseTimer++;
                 if (pauseTimer > 240)
@@ -3274,7 +3274,7 @@ namespace NukeWar84
                 if (playerAction != 0)
                     playerAction = 0;
             }
-            if (gamePhase == 115)//---peace accepted---
+            if (gamePhase == 115 && showScreen == 100)//---peace accepted---
             {
                 pauseTimer++;
                 if (pauseTimer > 240)
@@ -3286,7 +3286,7 @@ namespace NukeWar84
                     playerAction = 0;
             }
             //---ending the game---
-            if (gamePhase == 120 || gamePhase == 121 || gamePhase == 122)
+            if ((gamePhase == 120 || gamePhase == 121 || gamePhase == 122) && showScreen == 100)
             {
                 cursorField = 0;
                 pauseTimer++;

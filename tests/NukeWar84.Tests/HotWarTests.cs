@@ -386,6 +386,11 @@ namespace NukeWar84
                 driver.Tap(Left);
                 driver.Tap(A);
                 Assert.Equal(114, driver.Phase);
+                // paused, the answer waits and goes on when play resumes
+                driver.Tap(Start);
+                driver.Frames(250);
+                driver.Tap(Start);
+                Assert.Equal(114, driver.Phase);
                 driver.FramesUntil(() => driver.Phase == 21);
 
                 Assert.Equal(112, turnEnd(5, 400));
@@ -405,6 +410,10 @@ namespace NukeWar84
                 driver.Tap(Right);
                 driver.Tap(A);
                 Assert.Equal(115, driver.Phase);
+                driver.Tap(Start);
+                driver.Frames(250);
+                Assert.Equal(70, driver.Screen);
+                driver.Tap(Start);
                 driver.FramesUntil(() => driver.Screen == 90);
             }
         }

@@ -206,9 +206,13 @@ namespace NukeWar84
                 Assert.Equal(70, driver.Screen);
                 Guide.IsVisible = false;
                 Assert.Equal(MediaState.Stopped, MediaPlayer.State);
+                // a war's ending left behind does not follow the player to the menu
+                driver.Set("gamePhase", 122);
                 driver.Tap(Back);
                 Assert.Equal(10, driver.Screen);
                 Assert.Equal(MediaState.Playing, MediaPlayer.State);
+                driver.Frames(250);
+                Assert.Equal(10, driver.Screen);
             }
         }
 

@@ -1007,10 +1007,11 @@ namespace NukeWar84
             if (showScreen == 90)
             {
                 victoryLevel = 0;
-                if (playerPopulation < 31)
+                if (playerPopulation < 31 && gamePhase > 0)
                     worldOpinion++;
-                if (enemyPopulation < 31)
+                if (enemyPopulation < 31 && gamePhase > 0)
                     worldOpinion--;
+                gamePhase = 0; //---the war's end weighed once---
                 if (worldOpinionOption == 0)
                 {
                     worldOpinion = 0;

@@ -472,6 +472,14 @@ namespace NukeWar84
                     driver.Frames();
                     Assert.Equal(level, driver.Get<int>("victoryLevel"));
                 }
+                // a war that ends with the USA under 31 moves world opinion to its side once
+                driver.Set("gamePhase", 122);
+                driver.Set("playerPopulation", 20);
+                driver.Set("enemyPopulation", 100);
+                driver.Set("worldOpinion", -1);
+                driver.Frames(3);
+                Assert.Equal(0, driver.Get<int>("worldOpinion"));
+                Assert.Equal(-2, driver.Get<int>("victoryLevel"));
             }
         }
 

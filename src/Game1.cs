@@ -1096,6 +1096,10 @@ namespace NukeWar84
                 pauseTimer = 0;
                 turnsCompleted = 0;
                 enemySpyTurns = 0;
+                gamePhase = 0;
+                ussrFirstStrike = false;
+                usaFirstStrike = false;
+                USSRseesUSA = false;
 
                 MediaPlayer.Stop();
             }

@@ -104,15 +104,22 @@ namespace NukeWar84
                 driver.Tap(B);
                 Assert.Equal(10, driver.Screen);
 
-                // a game left behind is cleared by the reset
+                // a game left behind, here a war quit from the pause menu, is cleared by the reset
                 driver.Get<int[]>("playerMapObjects")[9] = 3;
                 driver.Set("turnsCompleted", 7);
+                driver.Set("gamePhase", 30);
+                string[] flags = { "ussrFirstStrike", "usaFirstStrike", "USSRseesUSA" };
+                foreach (string flag in flags)
+                    driver.Set(flag, true);
                 driver.Tap(A);
                 driver.Tap(Up);
                 Assert.Equal(23, driver.Screen);
                 driver.Tap(A);
                 Assert.Equal(100, driver.Screen);
                 Assert.Equal(0, driver.Get<int>("turnsCompleted"));
+                Assert.Equal(0, driver.Phase);
+                foreach (string flag in flags)
+                    Assert.False(driver.Get<bool>(flag), flag);
                 driver.FramesUntil(() => driver.Phase == 1);
                 int[] player = driver.Get<int[]>("playerMapObjects");
                 int[] enemy = driver.Get<int[]>("enemyMapObjects");

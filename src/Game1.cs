@@ -2144,13 +2144,13 @@ namespace NukeWar84
                             dice1 = generator.Next(10);
                             if (dice1 < 7) //bulls eye, target area nuked
                             {
-                                int basesLeftCount = playerMissileTargets[landed];
-                                if ((enemyActualMapObjects[basesLeftCount] > 1) &&
-                                    (enemyActualMapObjects[basesLeftCount] < 6))
+                                int targetArea = playerMissileTargets[landed];
+                                if ((enemyActualMapObjects[targetArea] > 1) &&
+                                    (enemyActualMapObjects[targetArea] < 6))
                                     enemyBasesWaiting--;
-                                enemyMapObjects[basesLeftCount] = 6;
-                                enemyActualMapObjects[basesLeftCount] = 6;
-                                enemyVisableMap[basesLeftCount] = 1;
+                                enemyMapObjects[targetArea] = 6;
+                                enemyActualMapObjects[targetArea] = 6;
+                                enemyVisableMap[targetArea] = 1;
                             }
                             if (dice1 > 6) //miss, lookup destination and launch again
                             {
@@ -2322,9 +2322,9 @@ namespace NukeWar84
                             dice1 = generator.Next(10);
                             if (dice1 < 7) //bulls eye, target area nuked
                             {
-                                int basesLeftCount = enemyMissileTargets[landed];
-                                playerMapObjects[basesLeftCount] = 6;
-                                playerVisableMap[basesLeftCount] = 1;
+                                int targetArea = enemyMissileTargets[landed];
+                                playerMapObjects[targetArea] = 6;
+                                playerVisableMap[targetArea] = 1;
                             }
                             if (dice1 > 6) //miss, lookup destination and launch again
                             {
@@ -2773,13 +2773,13 @@ namespace NukeWar84
                         dice1 = generator.Next(10);
                         if (dice1 < 9) //bulls eye, target area nuked
                         {
-                            int basesLeftCount = playerMissileTargets[landed];
-                            if ((enemyActualMapObjects[basesLeftCount] > 1) &&
-                                (enemyActualMapObjects[basesLeftCount] < 6))
+                            int targetArea = playerMissileTargets[landed];
+                            if ((enemyActualMapObjects[targetArea] > 1) &&
+                                (enemyActualMapObjects[targetArea] < 6))
                                 enemyBasesWaiting--;
-                            enemyMapObjects[basesLeftCount] = 6;
-                            enemyActualMapObjects[basesLeftCount] = 6;
-                            enemyVisableMap[basesLeftCount] = 1;
+                            enemyMapObjects[targetArea] = 6;
+                            enemyActualMapObjects[targetArea] = 6;
+                            enemyVisableMap[targetArea] = 1;
                         }
                         if (dice1 > 8) //miss, lookup destination and launch again
                         {
@@ -2971,9 +2971,9 @@ namespace NukeWar84
                             dice1 = generator.Next(10);
                             if (dice1 < 9) //bulls eye, target area nuked
                             {
-                                int basesLeftCount = enemyMissileTargets[landed];
-                                playerMapObjects[basesLeftCount] = 6;
-                                playerVisableMap[basesLeftCount] = 1;
+                                int targetArea = enemyMissileTargets[landed];
+                                playerMapObjects[targetArea] = 6;
+                                playerVisableMap[targetArea] = 1;
                             }
                             if (dice1 > 8) //miss, lookup destination and launch again
                             {

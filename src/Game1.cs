@@ -3869,8 +3869,8 @@ namespace NukeWar84
                 if (gamePhase > 81 && gamePhase < 90)
                 {
                     Vector2 digitStats1 = new Vector2(999, 616);
-                    Rectangle digitSubETA = new Rectangle(missilesIntercepted * 30, 0, 30, 40);
-                    spriteBatch.Draw(standardDigitsRed, digitStats1, digitSubETA, Color.White);
+                    Rectangle digitSubIntercept = new Rectangle(missilesIntercepted * 30, 0, 30, 40);
+                    spriteBatch.Draw(standardDigitsRed, digitStats1, digitSubIntercept, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
@@ -3880,8 +3880,8 @@ namespace NukeWar84
                     Rectangle digitSubLaunch = new Rectangle(missilesAirborne * 30, 0, 30, 40);
                     spriteBatch.Draw(standardDigitsRed, digitStats1, digitSubLaunch, Color.White);
                     Vector2 digitStats2 = new Vector2(1039, 613);
-                    Rectangle digitSubETA = new Rectangle(missilesIntercepted * 30, 0, 30, 40);
-                    spriteBatch.Draw(standardDigitsRed, digitStats2, digitSubETA, Color.White);
+                    Rectangle digitSubIntercept = new Rectangle(missilesIntercepted * 30, 0, 30, 40);
+                    spriteBatch.Draw(standardDigitsRed, digitStats2, digitSubIntercept, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);

@@ -3929,71 +3929,61 @@ namespace NukeWar84
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
                 if (gamePhase > 19 && gamePhase < 110)
                 {
-                    Vector2 digitTens100MissilesActive = misslesActive10sPosition;
                     int count2 = missilesAirborne / 10;
                     Rectangle digitMissilesActive1 = new Rectangle(count2 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digitTens100MissilesActive, digitMissilesActive1, Color.White);
+                    spriteBatch.Draw(smallerDigits, misslesActive10sPosition, digitMissilesActive1, Color.White);
 
-                    Vector2 digit2Missiles = misslesActive1sPosition;
                     int count3 = missilesAirborne - (count2 * 10);
                     Rectangle digitMissilesActive2 = new Rectangle(count3 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digit2Missiles, digitMissilesActive2, Color.White);
+                    spriteBatch.Draw(smallerDigits, misslesActive1sPosition, digitMissilesActive2, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
                 if (gamePhase > 19 && gamePhase < 110)
                 {
-                    Vector2 digitTens100Bombers = bombersActive10sPosition;
                     int count2 = bombersAirborne / 10;
                     Rectangle digitBombersActive1 = new Rectangle(count2 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digitTens100Bombers, digitBombersActive1, Color.White);
+                    spriteBatch.Draw(smallerDigits, bombersActive10sPosition, digitBombersActive1, Color.White);
 
-                    Vector2 digit2Bombers = bombersActive1sPosition;
                     int count3 = bombersAirborne - (count2 * 10);
                     Rectangle digitBombersActive2 = new Rectangle(count3 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digit2Bombers, digitBombersActive2, Color.White);
+                    spriteBatch.Draw(smallerDigits, bombersActive1sPosition, digitBombersActive2, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
                 if (gamePhase > 19 && gamePhase < 110)
                 {
-                    Vector2 digitTens100Subs = subsActive10sPosition;
                     int count2 = subsAtSea / 10;
                     Rectangle digitSubsActive1 = new Rectangle(count2 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digitTens100Subs, digitSubsActive1, Color.White);
+                    spriteBatch.Draw(smallerDigits, subsActive10sPosition, digitSubsActive1, Color.White);
 
-                    Vector2 digit2Subs = subsActive1sPosition;
                     int count3 = subsAtSea - (count2 * 10);
                     Rectangle digitSubsActive2 = new Rectangle(count3 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digit2Subs, digitSubsActive2, Color.White);
+                    spriteBatch.Draw(smallerDigits, subsActive1sPosition, digitSubsActive2, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
                 if (gamePhase > 19 && gamePhase < 110)
                 {
-                    Vector2 digitTens100Fighters = fightersActive10sPosition;
                     int count2 = fightersActive / 10;
                     Rectangle digitFightersActive1 = new Rectangle(count2 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digitTens100Fighters, digitFightersActive1, Color.White);
+                    spriteBatch.Draw(smallerDigits, fightersActive10sPosition, digitFightersActive1, Color.White);
 
-                    Vector2 digit2Fighters = fightersActive1sPosition;
                     int count3 = fightersActive - (count2 * 10);
                     Rectangle digitFightersActive2 = new Rectangle(count3 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digit2Fighters, digitFightersActive2, Color.White);
+                    spriteBatch.Draw(smallerDigits, fightersActive1sPosition, digitFightersActive2, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
                 if (gamePhase > 19 && gamePhase < 110)
                 {
-                    Vector2 digitTens100ABMs = ABMsActive10sPosition;
                     int count2 = ABMsActive / 10;
                     Rectangle digitABMsActive1 = new Rectangle(count2 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digitTens100ABMs, digitABMsActive1, Color.White);
+                    spriteBatch.Draw(smallerDigits, ABMsActive10sPosition, digitABMsActive1, Color.White);
 
-                    Vector2 digit2ABMs = ABMsActive1sPosition;
                     int count3 = ABMsActive - (count2 * 10);
                     Rectangle digitABMsActive2 = new Rectangle(count3 * 15, 0, 15, 30);
-                    spriteBatch.Draw(smallerDigits, digit2ABMs, digitABMsActive2, Color.White);
+                    spriteBatch.Draw(smallerDigits, ABMsActive1sPosition, digitABMsActive2, Color.White);
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);

@@ -3716,8 +3716,8 @@ namespace NukeWar84
                     x = x * 50;
                     x = x + 97;
                     Vector2 playGridSquarePosition = new Vector2(x, y);
-                    int count = playerMapObjects[location];
-                    Rectangle playGridSquare = new Rectangle(count * 50, 0, 50, 50);
+                    int mapObject = playerMapObjects[location];
+                    Rectangle playGridSquare = new Rectangle(mapObject * 50, 0, 50, 50);
                     if (graphicVersion == 0)
                         spriteBatch.Draw(GamePieceSpriteSheet1, playGridSquarePosition, playGridSquare, Color.White);
                     if (graphicVersion == 1)
@@ -3739,8 +3739,8 @@ namespace NukeWar84
                         x = x * 50;
                         x = x + 777;
                         Vector2 enemyGridSquarePosition = new Vector2(x, y);
-                        int count = enemyMapObjects[location];
-                        Rectangle enemyGridSquare = new Rectangle(count * 50, 0, 50, 50);
+                        int mapObject = enemyMapObjects[location];
+                        Rectangle enemyGridSquare = new Rectangle(mapObject * 50, 0, 50, 50);
 
 
 

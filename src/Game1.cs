@@ -3788,11 +3788,11 @@ namespace NukeWar84
                 }
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
-                int x2 = currentYear / 10;
-                Rectangle digitYear = new Rectangle(x2 * 30, 0, 30, 40);
+                int yearTens = currentYear / 10;
+                Rectangle digitYear = new Rectangle(yearTens * 30, 0, 30, 40);
                 spriteBatch.Draw(standardDigits, year10sPosition, digitYear, Color.White);
-                int y2 = currentYear - (x2 * 10);
-                digitYear = new Rectangle(y2 * 30, 0, 30, 40);
+                int yearOnes = currentYear - (yearTens * 10);
+                digitYear = new Rectangle(yearOnes * 30, 0, 30, 40);
                 spriteBatch.Draw(standardDigits, year1sPosition, digitYear, Color.White);
                 spriteBatch.End();
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
